@@ -277,7 +277,7 @@ namespace MissionReport
                 sw_htmlReport.WriteLine("<TD WIDTH=65% ALIGN=LEFT>");
                 if (profile.WriteDescription)
                 {
-                    sw_htmlReport.WriteLine(s.Description);
+                    sw_htmlReport.WriteLine(RenderHtml(s.Description ?? ""));
                     sw_htmlReport.WriteLine("<BR><BR>");
                 }
                 if (profile.WriteAircraft)
@@ -653,7 +653,7 @@ namespace MissionReport
         {
             if (rbCustom.Checked)
             {
-                if (textBoxTarget.Text == null || textBoxTarget.Text.Length == 0)
+                if (textBoxTarget.Text != null && textBoxTarget.Text.Length > 0)
                 {
                     buttonProcess.Enabled = true;
                 }

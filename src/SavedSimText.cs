@@ -63,7 +63,7 @@ namespace MissionReport
                         }
                         // The header that ended the previous section is tested only against the
                         // sections below it in this chain.
-                        if (line.ToLower().Contains("[Main".ToLower()))
+                        if (line != null && line.ToLower().Contains("[Main".ToLower()))
                         {
                             while ((line = reader.ReadLine()) != null)
                             {
@@ -97,7 +97,7 @@ namespace MissionReport
                                 }
                             }
                         }
-                        if (line.ToLower().Contains("[ResourcePath".ToLower()))
+                        if (line != null && line.ToLower().Contains("[ResourcePath".ToLower()))
                         {
                             while ((line = reader.ReadLine()) != null)
                             {
@@ -120,7 +120,7 @@ namespace MissionReport
                                 }
                             }
                         }
-                        if (line.ToLower().Contains("[ObjectFile".ToLower()))
+                        if (line != null && line.ToLower().Contains("[ObjectFile".ToLower()))
                         {
                             while ((line = reader.ReadLine()) != null)
                             {

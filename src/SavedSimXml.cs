@@ -36,7 +36,7 @@ namespace MissionReport
                                                           FileShare.ReadWrite))
                     {
                         // UTF-8 is assumed, and a byte-order mark overrides it.
-                        using (StreamReader reader = new StreamReader(filename, Encoding.UTF8, true))
+                        using (StreamReader reader = new StreamReader(fs, Encoding.UTF8, true))
                         {
                             Category = category == null ? new FileInfo(filename).Directory.Parent.Name : category;
                             ScenPath = new FileInfo(filename).Directory.FullName;
