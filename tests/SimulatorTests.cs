@@ -43,6 +43,7 @@ namespace MissionReport.Tests
         [Fact]
         public void Fsx_boxed_in_the_fsx_se_folder_is_offered_as_fsx_se_only()
         {
+            // Read first: TestSupport then points Mono at its copy of the stand-in registry.
             string appData = StubAppData;
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DovetailGames\FSX", true))
             {
