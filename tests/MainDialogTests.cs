@@ -101,8 +101,8 @@ namespace MissionReport.Tests
                 string report = ReportOf(dialog, source, NewFolder());
 
                 Assert.Contains("Zulu flight", report);
-                foreach (string item in new[] { "Learn to fly", "Aircraft:", "Version:", "Path:", "<IMG",
-                    "<TD /><TD /><TD />", "<B>Zulu</B>", "<B>Zulu flight</B>" })
+                foreach (string item in new[] { "Learn to fly", "Aircraft:", "Version:", "Simulator version:", "Path:",
+                    "<IMG", "<TD /><TD /><TD />", "<B>Zulu</B>", "<B>Zulu flight</B>" })
                 {
                     Assert.DoesNotContain(item, report);
                 }
