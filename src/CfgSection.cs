@@ -22,11 +22,12 @@ namespace MissionReport
         }
 
         /// <summary>
-        /// Unlike the key parsers, any uncommented line containing '[' anywhere ends the section.
+        /// An uncommented line starting with '[' after any indent ends the section, as ConfigFile
+        /// starts one.
         /// </summary>
         public bool AddLine(string line)
         {
-            if (line == null || (line.Trim().StartsWith("//") == false && line.Contains("[") == true))
+            if (line == null || (line.Trim().StartsWith("//") == false && line.Trim().StartsWith("[") == true))
             {
                 return false;
             }

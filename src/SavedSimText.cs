@@ -23,9 +23,12 @@ namespace MissionReport
                 Category = category==null? new FileInfo(filename).Directory.Parent.Name: category;
                 ScenPath = new FileInfo(filename).Directory.FullName;
 
-                string line;
-                while ((line = reader.ReadLine()) != null)
+                string line = null;
+                // A header that ended a section is held in line and tested again on the next pass.
+                bool headerHeld = false;
+                while ((line = headerHeld ? line : reader.ReadLine()) != null)
                 {
+                    headerHeld = false;
                     // Lines starting with // or ; are skipped, and a trailing // comment is cut
                     // off before matching.
                     if (line.Trim().StartsWith("//") == false && line.Trim().StartsWith(";") == false)
@@ -51,6 +54,7 @@ namespace MissionReport
                                     // tests below can start the next section without another read.
                                     if(line.Contains("["))
                                     {
+                                        headerHeld = true;
                                         break;
                                     }
                                     if (line.ToLower().Contains("sim=".ToLower()))
@@ -61,8 +65,8 @@ namespace MissionReport
                                 }
                             }
                         }
-                        // The header that ended the previous section is tested only against the
-                        // sections below it in this chain.
+                        // The header that ended the previous section is tested against the sections
+                        // below it in this chain, and against all of them on the next pass.
                         if (line != null && line.ToLower().Contains("[Main".ToLower()))
                         {
                             while ((line = reader.ReadLine()) != null)
@@ -75,6 +79,7 @@ namespace MissionReport
                                     }
                                     if (line.Contains("["))
                                     {
+                                        headerHeld = true;
                                         break;
                                     }
                                     if (line.ToLower().Contains("Title".ToLower()))
@@ -109,6 +114,7 @@ namespace MissionReport
                                     }
                                     if (line.Contains("["))
                                     {
+                                        headerHeld = true;
                                         break;
                                     }
                                     // "Path" matches any key containing it, and the last match
@@ -132,6 +138,7 @@ namespace MissionReport
                                     }
                                     if (line.Contains("["))
                                     {
+                                        headerHeld = true;
                                         break;
                                     }
                                     if (line.ToLower().Contains("File".ToLower()))

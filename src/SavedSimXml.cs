@@ -48,6 +48,8 @@ namespace MissionReport
                 }
                 catch
                 {
+                    // A file that no pass could open keeps its own error.
+                    if (count == 5 && fltdoc == null) throw;
                     System.Threading.Thread.Sleep(250);
                 }
             }

@@ -66,12 +66,12 @@ namespace MissionReport
                         string line;
                         while ((line = reader.ReadLine()) != null)
                         {
-                            if (line.ToLower().Replace(" ", "").Contains("<img") == true)
+                            if (line.ToLower().Replace(" ", "").Contains("<img") == true && line.ToLower().Contains("src=\"") == true)
                             {
-                                // Skips the five characters of src=" ; e.g. src="a.jpg" yields
-                                // a.jpg. This relies on no spaces and on double quotes around the
-                                // value.
-                                int start = line.IndexOf("src") + 5;
+                                // Skips the five characters of src=" in any case; e.g. SRC="a.jpg"
+                                // yields a.jpg. A line whose source has spaces around '=' or no
+                                // double quotes is passed over.
+                                int start = line.ToLower().IndexOf("src=\"") + 5;
                                 int end = line.IndexOf("\"", start);
                                 string filename = line.Substring(start, (end - start));
                                 HeaderImage = Path.Combine(fileInfo.DirectoryName, filename);

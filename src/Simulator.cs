@@ -221,7 +221,7 @@ namespace MissionReport
             else if (bytes[0] == UnicodeBIG[0] && bytes[1] == UnicodeBIG[1])
                 return Encoding.BigEndianUnicode;
             else if (bytes[0] == 0x00 && bytes[1] == 0x00 && bytes[2] == 0xFE && bytes[3] == 0xFF)
-                return Encoding.UTF32;
+                return new UTF32Encoding(true, true);
             else
                 return Encoding.Default;
         }

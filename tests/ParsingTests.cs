@@ -7,7 +7,7 @@ namespace MissionReport.Tests
     public class ParsingTests
     {
         [Fact]
-        public void SavedSimText_reads_a_file_whose_last_section_is_sim0_main_or_resourcepath()
+        public void SavedSimText_reads_its_sections_in_any_order_and_up_to_the_end_of_the_file()
         {
             string folder = NewFolder();
             SavedSimText sim = new SavedSimText(0, Write(folder, "tut1.flt", "[Main]\nTitle=Tutorial One\n"
@@ -26,6 +26,13 @@ namespace MissionReport.Tests
 
             SavedSimText resources = new SavedSimText(2, Write(folder, "res.flt", "[Main]\nTitle=Path last\n[ResourcePath]\nPath=res\n"), null);
             Assert.Equal("Path last", resources.Title);
+
+            // A header that the sections below in the chain do not take is tested again.
+            SavedSimText reordered = new SavedSimText(3, Write(folder, "order.flt",
+                "[ResourcePath]\nPath=res\n[Main]\nTitle=Main after path\n[Sim.0]\nSim=Learjet\n"), null);
+            Assert.Equal("res", reordered.Resources);
+            Assert.Equal("Main after path", reordered.Title);
+            Assert.Equal("Learjet", reordered.Aircraft);
         }
 
         [Fact]
@@ -38,6 +45,16 @@ namespace MissionReport.Tests
             Assert.Equal("Lower case key", sim.Description);
             Assert.Equal("Tutorials", sim.Category);
             Assert.Equal(folder, sim.ScenPath);
+        }
+
+        [Fact]
+        public void ConfigFile_ends_a_section_only_at_a_header()
+        {
+            ConfigFile config = new ConfigFile(Write(NewFolder(), "a.cfg",
+                "[Main]\nTitle=Plane [v2]\nUser=A\n\n  [Next]\nKey=1\n"));
+            config.ReadData();
+            Assert.Equal(new[] { "[Main]", "Title=Plane [v2]", "User=A" }, config.GetSection("[main]").body);
+            Assert.Equal(new[] { "  [Next]", "Key=1" }, config.GetSection("  [Next]").body);
         }
 
         [Fact]
@@ -62,7 +79,7 @@ namespace MissionReport.Tests
             string file = Write(folder, "a.flt", "[Main]\nTitle=A\n");
             Assert.Null(new SavedSimText(0, file, "c").HeaderImage);
 
-            Write(folder, "overview.htm", "<html>\n<IMG src=\"pic.jpg\" width=10>\n</html>\n");
+            Write(folder, "overview.htm", "<html>\n<img alt=\"logo\" src='logo.png'>\n<IMG SRC=\"pic.jpg\" width=10>\n</html>\n");
             Assert.Equal(Path.Combine(folder, "pic.jpg"), new SavedSimText(0, file, "c").HeaderImage);
             Write(folder, "imgM_i.bmp", "");
             Assert.Equal(Path.Combine(folder, "imgM_i.bmp"), new SavedSimText(0, file, "c").HeaderImage);

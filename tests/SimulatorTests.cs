@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -16,6 +17,9 @@ namespace MissionReport.Tests
                 {
                     Assert.True(Get<RadioButton>(dialog, button).Enabled, button);
                 }
+                // The FSX boxed check leaves FSX SE its own config file.
+                Simulator fsxSe = (Simulator)typeof(MainDialog).GetField("fsxSE", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                Assert.EndsWith("FSX_SE.cfg", fsxSe.simConfigFile.fileName);
                 Get<RadioButton>(dialog, "rbFSW").Checked = true;
                 string report = WriteReport(dialog, NewFolder());
 
