@@ -16,9 +16,7 @@ namespace MissionReport
         FSX_SE,
 
         /// <summary>
-        /// Members carry implicit values in declaration order starting at zero, so inserting a
-        /// member shifts every later value. Any stored or compared numeric values would then point
-        /// to different simulators.
+        /// flight sim world
         /// </summary>
         FSW,
 
@@ -43,6 +41,9 @@ namespace MissionReport
         P3DV4
 
         // you can add similators here if nessesary
+        // Members carry implicit values in declaration order starting at zero, so inserting a
+        // member shifts every later value. Any stored or compared numeric values would then point
+        // to different simulators.
     }
 
 }
