@@ -454,15 +454,15 @@ namespace MissionReport
 
                 // FSW 32Bit Steam
                 rk = rk.OpenSubKey(@"SOFTWARE\Valve\Steam");
-                object installPath1 = null;
+                object steamInstallPath = null;
                 if (rk != null)
                 {
-                    installPath1 = rk.GetValue("InstallPath", null);
+                    steamInstallPath = rk.GetValue("InstallPath", null);
 
                 }
-                if (installPath1 != null)
+                if (steamInstallPath != null)
                 {
-                    String installPath = installPath1.ToString();
+                    String installPath = steamInstallPath.ToString();
                     installPath = Path.Combine(installPath, "steamapps");
                     installPath = Path.Combine(installPath, "common");
                     installPath = Path.Combine(installPath, "FSW");

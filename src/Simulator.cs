@@ -47,11 +47,11 @@ namespace MissionReport
                 string filename = Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Lockheed Martin"), "Prepar3D v1"), "add-ons.cfg");
                 discoveredAddons = new AddOnConfig(filename, GetEncoding(filename));
 
-                string commondata2=Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lockheed Martin"), "Prepar3D v1"));
-                filename = Path.Combine(commondata2, "add-ons.cfg");
+                string commonData = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lockheed Martin"), "Prepar3D v1");
+                filename = Path.Combine(commonData, "add-ons.cfg");
                 installedAddons = new AddOnConfig(filename, GetEncoding(filename));
           
-                filename = Path.Combine(commondata2, "scenarios.cfg");
+                filename = Path.Combine(commonData, "scenarios.cfg");
                 objectsConfigFile = new AddOnConfig(filename, GetEncoding(filename));
             }
             if (type == SIMULATOR.P3DV2)
@@ -59,11 +59,11 @@ namespace MissionReport
                 string filename = Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Lockheed Martin"), "Prepar3D v2"), "add-ons.cfg");
                 discoveredAddons = new AddOnConfig(filename, GetEncoding(filename));
 
-                string commondata2 = Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lockheed Martin"), "Prepar3D v2"));
-                filename = Path.Combine(commondata2, "add-ons.cfg");
+                string commonData = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lockheed Martin"), "Prepar3D v2");
+                filename = Path.Combine(commonData, "add-ons.cfg");
                 installedAddons = new AddOnConfig(filename, GetEncoding(filename));
 
-                filename = Path.Combine(commondata2, "scenarios.cfg");
+                filename = Path.Combine(commonData, "scenarios.cfg");
                 objectsConfigFile = new AddOnConfig(filename, GetEncoding(filename));
             }
             if (type == SIMULATOR.P3DV3)
@@ -71,11 +71,11 @@ namespace MissionReport
                 string filename = Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Lockheed Martin"), "Prepar3D v3"), "add-ons.cfg");
                 discoveredAddons = new AddOnConfig(filename, GetEncoding(filename));
 
-                string commondata2 = Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lockheed Martin"), "Prepar3D v3"));
-                filename = Path.Combine(commondata2, "add-ons.cfg");
+                string commonData = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lockheed Martin"), "Prepar3D v3");
+                filename = Path.Combine(commonData, "add-ons.cfg");
                 installedAddons = new AddOnConfig(filename, GetEncoding(filename));
 
-                filename = Path.Combine(commondata2, "scenarios.cfg");
+                filename = Path.Combine(commonData, "scenarios.cfg");
                 objectsConfigFile = new AddOnConfig(filename, GetEncoding(filename));
             }
             if (type == SIMULATOR.P3DV4)
@@ -83,11 +83,11 @@ namespace MissionReport
                 string filename = Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Lockheed Martin"), "Prepar3D v4"), "add-ons.cfg");
                 discoveredAddons = new AddOnConfig(filename, GetEncoding(filename));
 
-                string commondata2 = Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lockheed Martin"), "Prepar3D v4"));
-                filename = Path.Combine(commondata2, "add-ons.cfg");
+                string commonData = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lockheed Martin"), "Prepar3D v4");
+                filename = Path.Combine(commonData, "add-ons.cfg");
                 installedAddons = new AddOnConfig(filename, GetEncoding(filename));
 
-                filename = Path.Combine(commondata2, "scenarios.cfg");
+                filename = Path.Combine(commonData, "scenarios.cfg");
                 objectsConfigFile = new AddOnConfig(filename, GetEncoding(filename));
             }
             // For these types the three config fields stay null unless set from outside, so the
